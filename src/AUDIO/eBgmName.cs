@@ -1,0 +1,9 @@
+namespace AUDIO
+{
+	/// <summary> BGMの名前。メンバー名がそのままクリップのキーになる。 </summary>
+	public enum eBgmName
+	{
+		Field,
+		Battle,
+	}
+}

@@ -1,0 +1,10 @@
+namespace UserUI
+{
+	/// <summary> UIManagerのキャンバスの番号 </summary>
+	public enum eUIKind
+	{
+		Canvas_List_Item,
+		Canvas_Battle_Skill,
+		Canvas_HeroPoint,
+	}
+}
