@@ -63,10 +63,21 @@ public class SubPlayerController : BaseCharacterController
 
     public void OnHide()
     {
+        SpriteRenderer sr = GetComponent<SpriteRenderer>();
+        Color color = sr.color;
+        HidePrevAlpha = color.a;
+        color.a = 0;
+        sr.color = color;
+        IsInitHide = true;
     }
 
     public void OffHide()
     {
+        SpriteRenderer sr = GetComponent<SpriteRenderer>();
+        Color color = sr.color;
+        color.a = HidePrevAlpha;
+        sr.color = color;
+        IsInitHide = false;
     }
 
     public void SetTrakingTargetFront(bool _isActive)

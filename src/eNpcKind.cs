@@ -1,0 +1,6 @@
+/// <summary> NPCの種類 </summary>
+public enum eNpcKind
+{
+	Normal,
+	Treasure,
+}
