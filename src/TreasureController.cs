@@ -214,9 +214,9 @@ public class TreasureController : NonPlayerController {
     private void CheckShow(GEvent _evt)
     {
         // A set show flag always shows the chest. Otherwise it stays active if a draw of 0 to 99
-        // is ≤ ShowRate, so 100 always shows and 0 shows 1 time in 100.
+        // is below ShowRate, so 100 always shows and 0 never does.
         if (_evt.CheckFlag(ShowFlag)) return;
-        if (UnityEngine.Random.Range(0, 100) <= ShowRate) return;
+        if (UnityEngine.Random.Range(0, 100) < ShowRate) return;
         gameObject.SetActive(false);
     }
 
@@ -273,10 +273,10 @@ public class TreasureController : NonPlayerController {
             switch (GetFlag)
             {
                 case eTreasureGetFlag.Flag: 
-                    _val = 1;
                     // A flag requirement becomes 1 when set and 0 when not, checked against a
                     // needed value of 1 by the default branch.
-                    _num = g.CheckFlag(_num) ? 1 : 0;
+                    _val = g.CheckFlag(_num) ? 1 : 0;
+                    _num = 1;
                     break;
                 case eTreasureGetFlag.Gold:
                     _val = ogd.UserGold;
