@@ -116,7 +116,7 @@ public static class Program
 		foreach (string name in CHARACTERS)
 		{
 			GameObject chara = GameObject.Find(name);
-			if (chara == null) continue;
+			if (chara == null || chara.transform.parent != null) continue;
 			var anim = chara.GetComponent<DirectionalAnimation>();
 			string text = chara.transform.position + " facing " + anim.AnimDirection;
 			if (anim.DirectionalAnimController != null) text += ", " + anim.DirectionalAnimController.name + " #" + anim.AnimIndex;
@@ -138,8 +138,9 @@ public static class Program
 		if (text != null && text.text.Length > 0) _seen[_path] = text.text.Replace("\n", " / ");
 		if (button != null) _seen[_path] = button.interactable ? "button" : "button (disabled)";
 		else if (image != null && image.sprite != null) _seen[_path] = image.sprite.name + " at " + _t.position + ", size " + ((RectTransform)_t).sizeDelta;
-		else if (image != null && _t.parent.name == "Icons") _seen[_path] = "icon";
+		else if (image != null && (_t.name == "Ready" || _t.parent.name == "Icons")) _seen[_path] = "shown";
 		if (list != null && list.NodeList.Count > 0) _seen[_path + " selected"] = list.NowSelectID.ToString();
-		foreach (Transform child in _t) Walk(child, _path + "/" + child.name, _seen);
+		int index = 0;
+		foreach (Transform child in _t) Walk(child, _path + "/" + child.name + (_t.Find(child.name) == child ? "" : "#" + ++index), _seen);
 	}
 }
