@@ -42,3 +42,30 @@ public abstract class Play
 
 	protected static T Find<T>(string _name) { return GameObject.Find(_name).GetComponent<T>(); }
 }
+
+/// <summary> Writes Resources/Test.evscript with one entry "E": ints as int16, strings as uint16 length + UTF-8. </summary>
+public static class Script
+{
+	public static void Write(params object[] _parts)
+	{
+		var body = new System.IO.MemoryStream();
+		foreach (object part in _parts) Put(body, part);
+		var file = new System.IO.MemoryStream();
+		Put(file, "E");
+		file.Write(BitConverter.GetBytes((int)body.Length));
+		file.Write(body.ToArray());
+		System.IO.File.WriteAllBytes(System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", "Test.evscript"), file.ToArray());
+	}
+
+	static void Put(System.IO.Stream _s, object _part)
+	{
+		if (_part is string text)
+		{
+			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
+			_s.Write(BitConverter.GetBytes((ushort)bytes.Length));
+			_s.Write(bytes);
+		}
+		else if (_part is byte[] raw) _s.Write(raw);
+		else _s.Write(BitConverter.GetBytes((short)(int)_part));
+	}
+}
