@@ -66,6 +66,7 @@ public static class Script
 			_s.Write(bytes);
 		}
 		else if (_part is byte[] raw) _s.Write(raw);
+		else if (_part is System.Collections.IEnumerable list) foreach (object item in list) Put(_s, item);
 		else _s.Write(BitConverter.GetBytes((short)(int)_part));
 	}
 }
