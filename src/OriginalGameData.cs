@@ -9,8 +9,6 @@ using DataManager;
 public class OriginalGameData : SingletonMonoBehaviour<OriginalGameData>
 {
 	#region 定数
-	/// <summary> パーティーの人数 </summary>
-	public const int PARTY_MAX = 4;
 	/// <summary> 一人のスキルの枠数 </summary>
 	public const int SKILL_MAX = 10;
 	/// <summary> CharaData.csv の列 </summary>

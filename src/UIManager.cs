@@ -34,7 +34,7 @@ public class UIManager : SingletonMonoBehaviour<UIManager>
 		isButtonEventYesNo = false;
 	}
 
-	public GameObject GetUI( eUIKind _kind )
+	private GameObject GetUI( eUIKind _kind )
 	{
 		return canvases[ (int)_kind ];
 	}

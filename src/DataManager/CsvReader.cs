@@ -26,7 +26,7 @@ namespace DataManager
 
 		public string GetString( int _row, int _col )
 		{
-			return _col < rows[ _row ].Length ? rows[ _row ][ _col ].Replace( "\\n", "\n" ) : string.Empty;
+			return _col < rows[ _row ].Length ? rows[ _row ][ _col ] : string.Empty;
 		}
 
 		public int GetInt( int _row, int _col )

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float _x, float _y) { x = _x; y = _y; }
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 one { get { return new Vector2(1, 1); } }
 		public static Vector2 operator +(Vector2 _a, Vector2 _b) { return new Vector2(_a.x + _b.x, _a.y + _b.y); }
 		public static Vector2 operator -(Vector2 _a, Vector2 _b) { return new Vector2(_a.x - _b.x, _a.y - _b.y); }
 		public static Vector2 operator *(Vector2 _a, float _d) { return new Vector2(_a.x * _d, _a.y * _d); }
@@ -28,7 +27,6 @@ namespace UnityEngine
 		public Vector3(float _x, float _y, float _z) { x = _x; y = _y; z = _z; }
 		public Vector3(float _x, float _y) : this(_x, _y, 0) { }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 0 ? this / m : zero; } }
 		public static float Distance(Vector3 _a, Vector3 _b) { return (_a - _b).magnitude; }
@@ -59,26 +57,21 @@ namespace UnityEngine
 		{
 			return _point.x >= x && _point.x < x + width && _point.y >= y && _point.y < y + height;
 		}
-		public bool Contains(Vector3 _point) { return Contains((Vector2)_point); }
 	}
 
 	public struct Color
 	{
 		public float r, g, b, a;
-		public Color(float _r, float _g, float _b, float _a = 1) { r = _r; g = _g; b = _b; a = _a; }
-		public static Color white { get { return new Color(1, 1, 1, 1); } }
+		public static Color white { get { return new Color { r = 1, g = 1, b = 1, a = 1 }; } }
 	}
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Clamp(float _v, float _min, float _max) { return _v < _min ? _min : _v > _max ? _max : _v; }
 		public static float Clamp01(float _v) { return Clamp(_v, 0, 1); }
 		public static float Abs(float _v) { return Math.Abs(_v); }
 		public static float Sign(float _v) { return _v >= 0 ? 1 : -1; }
 		public static float Sin(float _v) { return (float)Math.Sin(_v); }
-		public static float Min(float _a, float _b) { return Math.Min(_a, _b); }
-		public static float Max(float _a, float _b) { return Math.Max(_a, _b); }
 		public static float Lerp(float _a, float _b, float _t) { return _a + (_b - _a) * Clamp01(_t); }
 	}
 
