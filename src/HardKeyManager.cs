@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UserUI;
+using BaseSceneHeader;
+using UserLibraryEvent;
 
 /// <summary>
 /// パッド・キーボード操作。キー入力と、UIのボタンをグループにしてフォーカスを動かす処理。
@@ -87,12 +89,12 @@ public class HardKeyManager : SingletonMonoBehaviour<HardKeyManager>
 		UIManager ui = SingletonMonoBehaviour<UIManager>.Instance;
 		switch( _kind )
 		{
-			case eHardKeyButtonKind.Common_Item_List:			return ui.GetUIChild<Transform>( eUIKind.Canvas_List_Item, "ScrollView/Content" );
-			case eHardKeyButtonKind.Common_Item_Sel:			return ui.GetUIChild<Transform>( eUIKind.Canvas_List_Item, "Button" );
-			case eHardKeyButtonKind.Common_Skill_List:			return ui.GetUIChild<Transform>( eUIKind.Canvas_Battle_Skill, "Base/Image/List/ScrollView/Content" );
-			case eHardKeyButtonKind.Comon_Consume_Top:			return ui.GetUIChild<Transform>( eUIKind.Canvas_HeroPoint, "Window" );
-			case eHardKeyButtonKind.Comon_Consume_ShowOnly:		return ui.GetUIChild<Transform>( eUIKind.Canvas_HeroPoint, "ShowOnly" );
-			default:											return ui.GetUIChild<Transform>( eUIKind.Canvas_HeroPoint, "ShopDialog" );
+			case eHardKeyButtonKind.Common_Item_List:			return ui.GetUIChild<Transform>( eUIKind.Canvas_List_Item, BSH.ITEM_LIST_CONTENT_PATH );
+			case eHardKeyButtonKind.Common_Item_Sel:			return ui.GetUIChild<Transform>( eUIKind.Canvas_List_Item, BSH.ITEM_LIST_BUTTON_PATH );
+			case eHardKeyButtonKind.Common_Skill_List:			return ui.GetUIChild<Transform>( eUIKind.Canvas_Battle_Skill, BSH.SKILL_LIST_CONTENT_PATH );
+			case eHardKeyButtonKind.Comon_Consume_Top:			return ui.GetUIChild<Transform>( eUIKind.Canvas_HeroPoint, GEventHeader.HERO_POINT_WINDOW_PATH );
+			case eHardKeyButtonKind.Comon_Consume_ShowOnly:		return ui.GetUIChild<Transform>( eUIKind.Canvas_HeroPoint, GEventHeader.HERO_POINT_SHOW_ONLY_PATH );
+			default:											return ui.GetUIChild<Transform>( eUIKind.Canvas_HeroPoint, GEventHeader.HERO_POINT_SHOP_DIALOG_PATH );
 		}
 	}
 
