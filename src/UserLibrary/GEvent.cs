@@ -195,7 +195,7 @@ namespace UserLibrary
 			{
 				case GEventHeader.EV_SET_TREASURE:
 				{
-					TreasureController treasure = GameObject.Find( ReadEventString() ).GetComponent<TreasureController>();
+					TreasureController treasure = FindCharacter<TreasureController>( ReadEventString() );
 					treasure.CreateTreasure( (short)ReadEvent( 2 ), this );
 					// 表示されていて開いていない宝箱はミニマップに表示する
 					if( treasure.gameObject.activeSelf && !treasure.IsCheckOpenTreasure() )

@@ -25,7 +25,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float _x, float _y, float _z) { x = _x; y = _y; z = _z; }
-		public Vector3(float _x, float _y) : this(_x, _y, 0) { }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 0 ? this / m : zero; } }
