@@ -64,9 +64,14 @@ public class HardKeyManager : SingletonMonoBehaviour<HardKeyManager>
 	#endregion
 
 	#region グループ
-	/// <summary> そのUIのボタンをグループにして _sel 番目にフォーカスする。 </summary>
+	/// <summary>
+	/// そのUIのボタンをグループにして _sel 番目にフォーカスする。タッチ操作ではグループを作らない。
+	/// グループを変えたキーは、このフレームでは新しいグループに効かない。
+	/// </summary>
 	public void SetGroup( eHardKeyButtonKind _kind, int _sel, bool _isLoop, bool _isInit )
 	{
+		if( !isHardKeyGroup ) return;
+		SetInputKeyDelay();
 		nowGroup = (int)_kind;
 		groupSel = _sel;
 		groupButtons.Clear();
@@ -110,15 +115,15 @@ public class HardKeyManager : SingletonMonoBehaviour<HardKeyManager>
 		groupSel = ( ( groupSel + _move ) % groupButtons.Count + groupButtons.Count ) % groupButtons.Count;
 	}
 
-	/// <summary> フォーカス中のボタンのSelectNumber(なければ並び順)。グループがなければ-1。 </summary>
+	/// <summary> フォーカス中のボタンのSelectNumber(なければ並び順)。グループがないか押せないボタンなら-1。 </summary>
 	public int GetGroupButtonSelNumber()
 	{
-		if( groupSel < 0 || groupSel >= groupButtons.Count ) return -1;
+		if( groupSel < 0 || groupSel >= groupButtons.Count || !groupButtons[ groupSel ].interactable ) return -1;
 		ButtonAnimation anim = groupButtons[ groupSel ].GetComponent<ButtonAnimation>();
 		return anim != null ? anim.SelectNumber : groupSel;
 	}
 
-	/// <summary> yes/noのグループならtrueを返し、先頭のボタンにフォーカスがあればyes。 </summary>
+	/// <summary> yes/noのグループで押せるボタンにフォーカスがあればtrueを返し、先頭のボタンならyes。 </summary>
 	public bool GetGroupButtonYesNo( ref bool _isYes )
 	{
 		switch( (eHardKeyButtonKind)nowGroup )
@@ -127,7 +132,7 @@ public class HardKeyManager : SingletonMonoBehaviour<HardKeyManager>
 			case eHardKeyButtonKind.Comon_Consume_Top:
 			case eHardKeyButtonKind.Comon_Consume_ShopDialog:
 				_isYes = ( groupSel == 0 );
-				return true;
+				return GetGroupButtonSelNumber() >= 0;
 		}
 		return false;
 	}

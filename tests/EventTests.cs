@@ -108,8 +108,11 @@ public class ConsumeDialogTests : Play
 		Field();
 		Host.SetField(SingletonMonoBehaviour<HardKeyManager>.Instance, "isHardKeyGroup", true);
 		Data.UserGold = 10;
-		Open(0, 5, 29);
+		Open(0, 50, 29);
 		Wait(3);
+		Key(KeyCode.Z);
+		Assert.Equal((0, 0, 10), (yes, no, Data.UserGold));
+		Assert.True(Shown(WINDOW));
 		Key(KeyCode.RightArrow);
 		Key(KeyCode.Z);
 		Assert.Equal((0, 1, 10), (yes, no, Data.UserGold));

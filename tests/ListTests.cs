@@ -50,14 +50,26 @@ public class ItemListTests : Play
 	[Fact]
 	public void HardKeysMoveConfirmAndClose()
 	{
-		Field();
+		Battle();
 		Host.SetField(SingletonMonoBehaviour<HardKeyManager>.Instance, "isHardKeyGroup", true);
-		OpenWith(0, 2);
+		Data.AddItem(0, 2);
+		Data.AddItem(3, 1);
+		Tap("Screen/Command/Item");
+		Frame();
 		Key(KeyCode.DownArrow);
 		Frame();
-		Assert.Equal("【たいまつ】", TextOf(LIST + "/Window/Name"));
+		Assert.Equal("【どくけしそう】", TextOf(LIST + "/Window/Name"));
 		Key(KeyCode.Z);
-		Assert.Equal("【たいまつ】", TextOf(LIST + "/Window/Name"));
+		Assert.Equal("【どくけしそう】 を使用しますか？", TextOf(LIST + "/Window/Text"));
+		Key(KeyCode.X);
+		Assert.False(Shown(LIST + "/Button"));
+		Key(KeyCode.Z);
+		Frame();
+		Key(KeyCode.Z);
+		Assert.Equal(0, Data.GetItem(3));
+		Assert.False(Shown(LIST));
+		Tap("Screen/Command/Item");
+		Frame();
 		Key(KeyCode.X);
 		Assert.False(Shown(LIST));
 	}
@@ -81,6 +93,7 @@ public class ItemListTests : Play
 		OpenWith();
 		Key(KeyCode.X);
 		Assert.False(Shown(LIST));
+		Assert.False(SingletonMonoBehaviour<HardKeyManager>.Instance.GetInputKey(eHardKeyKind.B, eHardKeyInput.Down));
 		OpenWith();
 		Tap(LIST + "/Back");
 		Assert.False(Shown(LIST));
