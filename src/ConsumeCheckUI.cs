@@ -526,6 +526,20 @@ public class ConsumeCheckUI : MonoBehaviour {
 			return true;
 		}
 
+		// The cost is taken only on Yes in the normal mode, and only for gold or star points, before
+		// the Yes action runs, so a save made by that action holds the payment. Any other ValueKind
+		// takes nothing.
+		if( 0 == sel && false == this.IsShowOnly ) {
+			switch( this.ValueKind ) {
+				case 29: {
+					SingletonMonoBehaviour<OriginalGameData>.Instance.UserGold 		-= this.Value; break;
+				}
+				case 31: {
+					SingletonMonoBehaviour<OriginalGameData>.Instance.HeroPoint		-= this.Value; break;
+				}
+			}
+		}
+
 		// 選択フラグによる処理
 		if( 0 == sel ) {
 			if( null != this.YesAction ) {
@@ -539,19 +553,7 @@ public class ConsumeCheckUI : MonoBehaviour {
 
 		// 通常処理か☆のみか
 		if( false == this.IsShowOnly ) {
-			// The cost is taken only on Yes and only for gold or star points. Any other ValueKind
-			// closes the dialog without a deduction.
 			this.EndProc( _evt, sel );
-			if( 0 == sel ) {
-				switch( this.ValueKind ) {
-					case 29: {
-						SingletonMonoBehaviour<OriginalGameData>.Instance.UserGold 		-= this.Value; break;
-					}
-					case 31: {
-						SingletonMonoBehaviour<OriginalGameData>.Instance.HeroPoint		-= this.Value; break;
-					}
-				}
-			}
 		} else {
 			// In show-only mode, Yes plays an ad and keeps the dialog open. The callbacks are kept
 			// for the next choice.

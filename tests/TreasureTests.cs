@@ -167,6 +167,21 @@ public class TreasureTests : Play
 	}
 
 	[Fact]
+	public void GoldChestSavesAfterPaying()
+	{
+		Field();
+		Data.UserGold = 80;
+		Open(Find<TreasureController>("Treasure1"));
+		Wait(3);
+		Tap("Screen/Canvas_HeroPoint/Window/Yes");
+
+		Host.Unload();
+		Field();
+		Assert.Equal((30, 1), (Data.UserGold, Data.GetItem(2)));
+		Assert.Equal("Treasure_Open", Find<DirectionalAnimation>("Treasure1").DirectionalAnimController.name);
+	}
+
+	[Fact]
 	public void StarCostOpensTheDialogAndNoKeepsTheChestShutForAMoment()
 	{
 		Field();
