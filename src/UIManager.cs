@@ -22,11 +22,6 @@ public class UIManager : SingletonMonoBehaviour<UIManager>
 	/// <summary> 現在選択中のボタン </summary>
 	public GameObject ButtonSelectListObject { get; set; }
 
-	private void Awake()
-	{
-		isEventSystemEnable = false;
-	}
-
 	private void LateUpdate()
 	{
 		buttonEventSelect = -1;

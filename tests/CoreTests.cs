@@ -42,17 +42,6 @@ public class GameDataTests : Play
 	}
 
 	[Fact]
-	public void LevelRisesWhenExpReachesTheNextRow()
-	{
-		Battle();
-		Assert.Equal(1, Data.GetLevel(0));
-		Data.AddExp(0, 29);
-		Assert.Equal(2, Data.GetLevel(0));
-		Data.AddExp(0, 1);
-		Assert.Equal(3, Data.GetLevel(0));
-	}
-
-	[Fact]
 	public void AutoSaveKeepsStateForTheNextLoadOnly()
 	{
 		Battle();

@@ -38,7 +38,7 @@ namespace UnityEngine
 		public static int width = 1334, height = 750;
 	}
 
-	public enum SystemLanguage { Chinese, English, Japanese }
+	public enum SystemLanguage { English, Japanese }
 
 	public static class Application
 	{
@@ -49,7 +49,6 @@ namespace UnityEngine
 			switch (_lang)
 			{
 				case "ja": return SystemLanguage.Japanese;
-				case "zh": return SystemLanguage.Chinese;
 				default: return SystemLanguage.English;
 			}
 		}
@@ -91,8 +90,7 @@ namespace UnityEngine
 
 	public class Texture2D : Object
 	{
-		public int width, height;
-		public Texture2D(int _width, int _height) { width = _width; height = _height; }
+		public Texture2D(int _width, int _height) { }
 	}
 
 	public class Sprite : Object

@@ -8,14 +8,10 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float _x, float _y) { x = _x; y = _y; }
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static Vector2 operator +(Vector2 _a, Vector2 _b) { return new Vector2(_a.x + _b.x, _a.y + _b.y); }
-		public static Vector2 operator -(Vector2 _a, Vector2 _b) { return new Vector2(_a.x - _b.x, _a.y - _b.y); }
-		public static Vector2 operator *(Vector2 _a, float _d) { return new Vector2(_a.x * _d, _a.y * _d); }
 		public static bool operator ==(Vector2 _a, Vector2 _b) { return _a.x == _b.x && _a.y == _b.y; }
 		public static bool operator !=(Vector2 _a, Vector2 _b) { return !(_a == _b); }
 		public static implicit operator Vector2(Vector3 _v) { return new Vector2(_v.x, _v.y); }
-		public static implicit operator Vector3(Vector2 _v) { return new Vector3(_v.x, _v.y, 0); }
 		public override bool Equals(object _o) { return _o is Vector2 v && v == this; }
 		public override int GetHashCode() { return HashCode.Combine(x, y); }
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", x, y); }
@@ -48,7 +44,6 @@ namespace UnityEngine
 		/// <summary> Moves the rect so that its middle lies there; the size stays. </summary>
 		public Vector2 center
 		{
-			get { return new Vector2(x + width / 2, y + height / 2); }
 			set { x = value.x - width / 2; y = value.y - height / 2; }
 		}
 
