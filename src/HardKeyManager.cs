@@ -118,9 +118,17 @@ public class HardKeyManager : SingletonMonoBehaviour<HardKeyManager>
 	/// <summary> フォーカス中のボタンのSelectNumber(なければ並び順)。グループがないか押せないボタンなら-1。 </summary>
 	public int GetGroupButtonSelNumber()
 	{
-		if( groupSel < 0 || groupSel >= groupButtons.Count || !groupButtons[ groupSel ].interactable ) return -1;
-		ButtonAnimation anim = groupButtons[ groupSel ].GetComponent<ButtonAnimation>();
+		Button button = GetFocusButton();
+		if( button == null ) return -1;
+		ButtonAnimation anim = button.GetComponent<ButtonAnimation>();
 		return anim != null ? anim.SelectNumber : groupSel;
+	}
+
+	/// <summary> フォーカス中の押せるボタン。グループがないか押せないボタンならnull。 </summary>
+	private Button GetFocusButton()
+	{
+		if( groupSel < 0 || groupSel >= groupButtons.Count || !groupButtons[ groupSel ].interactable ) return null;
+		return groupButtons[ groupSel ];
 	}
 
 	/// <summary> yes/noのグループで押せるボタンにフォーカスがあればtrueを返し、先頭のボタンならyes。 </summary>
@@ -132,7 +140,7 @@ public class HardKeyManager : SingletonMonoBehaviour<HardKeyManager>
 			case eHardKeyButtonKind.Comon_Consume_Top:
 			case eHardKeyButtonKind.Comon_Consume_ShopDialog:
 				_isYes = ( groupSel == 0 );
-				return GetGroupButtonSelNumber() >= 0;
+				return GetFocusButton() != null;
 		}
 		return false;
 	}
