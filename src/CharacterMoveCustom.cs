@@ -29,7 +29,7 @@ public class CharacterMoveCustom : BaseCharacterMove
     [Tooltip("SpeedCurveの長さです（s）。")]
     private float speedCurveLength = 1;
 
-    private float SpeedCurveTime { get; set; }
+    private float SpeedCurveTime { get; set; } = -1;
 
     public float SpeedMax
     {

@@ -36,6 +36,7 @@ public class WalkTests : Play
 		move.SpeedMax = 6;
 		move.SpeedCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 2));
 		Assert.Equal(2, move.GetMoveSpeedNotInit());
+		Wait(0.5f);
 		move.RunMoveSpeed(true);
 		Assert.Equal(2, move.NowSpeed);
 		Wait(0.5f);
