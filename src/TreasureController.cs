@@ -310,8 +310,8 @@ public class TreasureController : NonPlayerController {
                     g.SetConsumeUI(false, 0, _num, _txtID, () => { GetTreasureItem(); }, SetWait);
                     return;
                 default:
-                    // Level and Flag need the current value to reach at least GetFlagValue;
-                    // equipment must match it exactly.
+                    // Level needs the current value to reach at least GetFlagValue, and a flag
+                    // must be set (1 against 1); equipment must match it exactly.
                     if (_val < _num)//足りない場合
                     { // 開けない場合
                         ShowSystemMessage(NOT_OPEN_TEXT, NOT_OPEN_TEXT_EN);
