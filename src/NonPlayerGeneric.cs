@@ -319,7 +319,7 @@ public class NonPlayerGeneric : NonPlayerController {
 						{
 						isEx[2] = true;
 						if( miniMoveRange == movieMoveRange ) MoveLength = miniMoveRange;
-						else MoveLength = Random.Range(miniMoveRange, movieMoveRange);
+						else MoveLength = Random.Range(miniMoveRange, movieMoveRange + 1);
 						MoveDirection = GetRandomMoveDirection();
 						
 						// All flags are reset at once, so the next update starts a new wait at

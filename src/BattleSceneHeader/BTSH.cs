@@ -404,7 +404,7 @@ namespace BattleSceneHeader
 
 
         public const string COMMENT_RE_EN = "in Auto-recovery state!";
-        public const string COMMENT_VI_EN = "preparing to escape!";
+        public const string COMMENT_VI_EN = "preparing to evade!";
         public const string COMMENT_RA_EN = "preparing for a Combo attack!";
         public const string COMMENT_CO_EN = "preparing for a Critical attack!";
         public const string COMMENT_ST_BA_EN = "put up a Status Barrier!";
