@@ -291,7 +291,7 @@ public class NonPlayerGeneric : NonPlayerController {
 					float minStopTime		= IsActionOption == false ? 0    : ActionOption.ExValue_2;
 					float maxStopTime		= IsActionOption == false ? 4    : ActionOption.ExValue_3;
 					int miniMoveRange		= IsActionOption == false ? 1    : (int)ActionOption.ExValue_4;
-					int movieMoveRange		= IsActionOption == false ? 1    : (int)ActionOption.ExValue_5;
+					int maxiMoveRange		= IsActionOption == false ? 1    : (int)ActionOption.ExValue_5;
 
 					if( !isEx[0] && !isEx[1] && !isEx[2] )
 						{
@@ -318,8 +318,8 @@ public class NonPlayerGeneric : NonPlayerController {
 					if( isEx[0] && isEx[1] && !isEx[2] && GetNowTime() - exFloat[3] >= exFloat[2] )
 						{
 						isEx[2] = true;
-						if( miniMoveRange == movieMoveRange ) MoveLength = miniMoveRange;
-						else MoveLength = Random.Range(miniMoveRange, movieMoveRange + 1);
+						if( miniMoveRange == maxiMoveRange ) MoveLength = miniMoveRange;
+						else MoveLength = Random.Range(miniMoveRange, maxiMoveRange + 1);
 						MoveDirection = GetRandomMoveDirection();
 						
 						// All flags are reset at once, so the next update starts a new wait at
