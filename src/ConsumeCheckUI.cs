@@ -277,10 +277,7 @@ public class ConsumeCheckUI : MonoBehaviour {
 		int _value,			int _valueKind,
 		Action _yes = null, Action _no = null
 	) {
-		// Always true. It is named so the same value feeds IsProc, the window toggles and
-		// SetGroup.
-		bool set = true;
-		this.IsProc			= set;
+		this.IsProc			= true;
 		this.IsEvent		= _isEvent;
 		this.IsShopGoDialog	= false;
 		this.IsShowOnly		= (CONSUME_AC_KIND_SHOW_ONLY == _actionKind);
@@ -297,12 +294,11 @@ public class ConsumeCheckUI : MonoBehaviour {
 		uiTemp.SetUIActive( UserUI.eUIKind.Canvas_HeroPoint,	true );
 		this.ShopDialog.gameObject.SetActive( false );
 		this.ShopCtrl.gameObject.SetActive( shopActive );
-		// This parses as (false == set) == IsShowOnly. Because set is true, it reduces to
-		// !IsShowOnly, so exactly one of the two windows is shown.
-		this.DefWindow.gameObject.SetActive( false == set == this.IsShowOnly );
+		// Exactly one of the two windows is shown.
+		this.DefWindow.gameObject.SetActive( false == this.IsShowOnly );
 		this.ShowOnlyWindow.gameObject.SetActive( this.IsShowOnly );
 		if( shopActive ) {
-			this.ChargeButton.gameObject.SetActive( false == set == this.IsShowOnly );
+			this.ChargeButton.gameObject.SetActive( false == this.IsShowOnly );
 		}
 		SetText();
 		HardKeyManager hkTemp = SingletonMonoBehaviour<HardKeyManager>.Instance;
@@ -311,9 +307,9 @@ public class ConsumeCheckUI : MonoBehaviour {
 			// ResotreGroupSave(0), so every opened dialog must end in EndProc.
 			hkTemp.SetGroupSave( 0 );
 			if( this.IsShowOnly ) {
-				hkTemp.SetGroup( eHardKeyButtonKind.Comon_Consume_ShowOnly, 0, false, true, set );
+				hkTemp.SetGroup( eHardKeyButtonKind.Comon_Consume_ShowOnly, 0, false, true, true );
 			} else {
-				hkTemp.SetGroup( eHardKeyButtonKind.Comon_Consume_Top, 0, false, true, set );
+				hkTemp.SetGroup( eHardKeyButtonKind.Comon_Consume_Top, 0, false, true, true );
 			}
 		}
 		// Input is ignored until this time. With the default 3.0s, a dialog opened at t=10 first
