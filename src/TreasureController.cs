@@ -201,7 +201,7 @@ public class TreasureController : NonPlayerController {
 
         // A reserved value is read and thrown away only to keep the read position in step with the
         // data.
-        int Dummy = (short)_evt.ReadEvent(2);
+        _evt.ReadEvent(2);
 
         NormalAnimData = _evt.ReadEventString();
         OpenAnimData = _evt.ReadEventString();
@@ -307,7 +307,7 @@ public class TreasureController : NonPlayerController {
                     // Gold and hero point costs go to a confirm dialog. The items are granted only
                     // from its accept callback, and on the other path SetWait starts the short
                     // guard.
-                    g.SetConsumeUI(false, 0, _num, _txtID, () => { GetTreasureItem(); }, SetWait);
+                    g.SetConsumeUI(false, ConsumeCheckUI.CONSUME_AC_KIND_TREASURE, _num, _txtID, () => { GetTreasureItem(); }, SetWait);
                     return;
                 default:
                     // Level needs the current value to reach at least GetFlagValue, and a flag
