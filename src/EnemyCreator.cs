@@ -80,7 +80,7 @@ public class EnemyCreator : MonoBehaviour {
 	#region privateメソッド
 	private Vector2 GetEnemyPos ( int _count, Vector2 _vec ) {
 		// The 1334-unit row is split evenly. With 4 enemies, margin is 333.5.
-		float margin	= 1334.0f / this.MaxCreateCount;
+		float margin	= Util.DESIGN_WIDTH / this.MaxCreateCount;
 
 		// Counts 1, 2, 3 and 4 go to +1, -1, +2 and -2 margins. For an even total, the container
 		// shifts left by half a margin. With 4 enemies, this gives -500.25, -166.75, +166.75 and
@@ -93,12 +93,12 @@ public class EnemyCreator : MonoBehaviour {
 		} else if ( 1 == ( _count % 2 ) ) {
 			// 奇数
 			int k;
-			k			= (int)( ( _count / 2 ) + 1 );
+			k			= ( _count / 2 ) + 1;
 			_vec.x		+= ( margin * k );
 		} else {
 			// 偶数 =============
 			int k;
-			k			= (int)( _count / 2 );
+			k			= _count / 2;
 			_vec.x		-= ( margin * k );
 		}
 

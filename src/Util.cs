@@ -6,7 +6,7 @@ using UnityEngine;
 public static class Util
 {
 	/// <summary> デザイン時の画面サイズ(EnemyCreatorの横一列と同じ) </summary>
-	private const float DESIGN_WIDTH = 1334.0f;
+	public const float DESIGN_WIDTH = 1334.0f;
 	private const float DESIGN_HEIGHT = 750.0f;
 
 	/// <summary> 指定フレーム待ってから処理する(コルーチン) </summary>
