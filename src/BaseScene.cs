@@ -840,7 +840,7 @@ public class BaseScene : MonoBehaviour
 		OrgData.SetPlayerSkillData( _charImageNum );
 
 		// スキルがいくつあるか配列数を取得する
-		int size = 10;	// スキルの配列の数
+		int size = OriginalGameData.SKILL_MAX;	// スキルの配列の数
 
 		// 使用しているスキルと使用しているスキルの配列
 		bool isSkill = false;
